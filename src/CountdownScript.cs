@@ -28,7 +28,7 @@ public class CountdownScript : MonoBehaviour
 
         minutes = Mathf.Floor(countdownTimer / 60).ToString("00");
         // Below zero, % yields negative seconds, so 90.4 shows "01:30" but -5 shows "-01:-05".
-        seconds = (countdownTimer % 60).ToString("00");
+        seconds = Mathf.Floor(countdownTimer % 60).ToString("00");
 
         TextPro.text = string.Format("{0}:{1}", minutes, seconds );
 

@@ -165,6 +165,7 @@ public class DoorScript : MonoBehaviour
         // keeps losing heat.
         if(doorShutValue > 400)
         {
+            if (doorGone == false) { doorBreakSound.GetComponent<AudioSource>().Play(); }
             doorGone = true;
             doorClosed = false;
 
