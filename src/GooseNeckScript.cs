@@ -82,9 +82,9 @@ public class GooseNeckScript : MonoBehaviour
 
         }
 
-        // Compares with half the top's y coordinate, not its midpoint, so the reset point depends
-        // on where the neck sits in the world.
-        if (bottomOfHeadPos > heightOfPrevNeck / 2 && recentlySpawnedNeck == true)
+        // Cleared once the head is above the new top neck's base, wherever the neck sits in the
+        // world.
+        if (bottomOfHeadPos > baseOfPrevNeck && recentlySpawnedNeck == true)
         {
             recentlySpawnedNeck = false;
         }

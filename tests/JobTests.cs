@@ -176,18 +176,22 @@ public class JobTests
         Assert.Equal(1, Count("DoorBreakSound: plays"));
     }
 
-    [Fact]
-    public void NeckGrowsAndShrinksWithTheEggsHeat()
+    // Jackie sits at y in the world, the neck below the head at her own y.
+    [Theory]
+    [InlineData(0)]
+    [InlineData(-10)]
+    public void NeckGrowsAndShrinksWithTheEggsHeat(float y)
     {
+        Find<StartScript>("Title").Jackie.transform.position = new Vector3(0, y, 0);
         var goose = StartGame();
         var necks = goose.GetComponent<GooseNeckScript>().gooseNecks;
         goose.eggTemp = 40;
         Run(0.5f);
-        Assert.Equal(4, Find<Transform>("Goosehead").position.y, 3);
+        Assert.Equal(y + 4, Find<Transform>("Goosehead").position.y, 3);
         Assert.Equal(4, necks.Count);
         goose.eggTemp = 38.2f;
         Run(0.5f);
-        Assert.Equal(2.2f, Find<Transform>("Goosehead").position.y, 3);
+        Assert.Equal(y + 2.2f, Find<Transform>("Goosehead").position.y, 3);
         Assert.Equal(3, necks.Count);
         Assert.Equal(1, Count("MoNeck: destroyed"));
     }
