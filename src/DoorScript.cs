@@ -103,10 +103,9 @@ public class DoorScript : MonoBehaviour
                 footGo.transform.position = new Vector3(footGo.transform.position.x + -7 + doorShutValue * footSpeed * -1, footGo.transform.position.y, footGo.transform.position.z);
             }
         }
-        else
+        else if (doorClosed == false)
         {
-            // Runs every frame the button is up, and also after the door is closed, since this
-            // else only tests the outer condition.
+            // Runs every frame the button is up while the door is open, and after it is blown away.
             gooseScript.eggTemp -= windChill;
         }
 
