@@ -62,8 +62,8 @@ public class EndScript : MonoBehaviour
             endTimer -= Time.deltaTime;
             anim.SetBool("FadeInBlastZone", true);
         }
-        // Reloading the active scene restarts the whole game. GetButton also fires if the button
-        // is still held on the first frame.
-        if (endTimer < 0 || Input.GetButton("thebutton")) { SceneManager.LoadScene(SceneManager.GetActiveScene().name); }
+        // Reloading the active scene restarts the whole game. A press is needed, so a button still
+        // held from before does not skip the ending.
+        if (endTimer < 0 || Input.GetButtonDown("thebutton")) { SceneManager.LoadScene(SceneManager.GetActiveScene().name); }
     }
 }
