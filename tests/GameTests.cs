@@ -9,15 +9,15 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// One test a job of shared/JOBS.md, through the scripts as the example's scene joins them, then the
-/// rules that the jobs rest on. Each test loads the scene afresh and reads what a player would see
+/// One test for each thing the game does, through the scripts as the example's scene joins them, then
+/// the rules that those rest on. Each test loads the scene afresh and reads what a player would see
 /// and hear.
 /// </summary>
-public class JobTests
+public class GameTests
 {
     readonly StringWriter seen = new();
 
-    public JobTests()
+    public GameTests()
     {
         Console.SetOut(seen);
         Console.SetError(TextWriter.Null);
