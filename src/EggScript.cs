@@ -129,8 +129,7 @@ public class EggScript : MonoBehaviour
         {
             if (doThisOnce == false)
             {
-                // noMusic is not cleared on this path, so it would still win over foxHatches in
-                // MusicPlayerScript.
+                // noMusic need not be cleared here: MusicPlayerScript clears it for foxHatches.
                 musicScript.foxHatches = true;
                 doThisOnce = true;
             }
